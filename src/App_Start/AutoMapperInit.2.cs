@@ -1,7 +1,8 @@
 using EVVEVAN.WCMS.Web.Mvc.Routing;
 using EVVEVAN.WCMS.Web.UIBindings.Util;
 using AutoMapper;
-using DRCMSRedesign.Contracts;
+using EVVIVANRedesign.Contracts;
+using CodeComponent = EVVIVANRedesign.Contracts.CodeComponent;
 using System.Text.RegularExpressions;
 using System.Configuration;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ using EVVEVAN.WCMS.Web.UIBindings.Extensions;
 using EVVEVAN.Web.UI.Model;
 using EVVEVAN.Web.UI.Model.ArticleComponents;
 
-[assembly: WebActivator.PreApplicationStartMethod(typeof(EVVEVAN.WCMS.Web.UIBindings.App_Start.AutoMapperInit), "Init")]
+[assembly: WebActivator.PreApplicationStartMethod(typeof(EVVEVAN.WCMS.Web.UIBindings.App_Start.AutoMapperInit), "Start")]
 
 namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
 {
@@ -167,7 +168,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
         public static IEnumerable<CodeComponent> GetNonFilteredCodeComponents(IEnumerable<CodeComponent> origin)
         {
             var regex = new Regex(CommentaryModuleRegex);
-            return origin.Where(c => !regex.IsMatch(c.Content));
+            return origin.Where(c => !regex.IsMatch(c.CodeComponentContent));
         }
 
         /// <summary>
@@ -178,7 +179,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
         {
             var regex = new Regex(CommentaryModuleRegex);
             // The Select is lazy, so Any and First each run the regex over the components again.
-            var matches = origin.Select(c => regex.Match(c.Content));
+            var matches = origin.Select(c => regex.Match(c.CodeComponentContent));
             if (!matches.Any(a => a.Success))
             {
                 return 0;
@@ -205,7 +206,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
         public static int GetCommentaryModuleThreadId(IEnumerable<CodeComponent> origin)
         {
             var regex = new Regex(CommentaryModuleRegex);
-            var matches = origin.Select(c => regex.Match(c.Content));
+            var matches = origin.Select(c => regex.Match(c.CodeComponentContent));
             if (!matches.Any(a => a.Success))
             {
                 return 0;

@@ -8,20 +8,20 @@ using AutoMapper;
 using EVVEVAN.WCMS.Web.UIBindings.Extensions;
 using EVVEVAN.WCMS.Web.UIBindings.Model;
 
-using DRCMSRedesign.Contracts;
+using EVVIVANRedesign.Contracts;
 
-using RedesignHeaderElement = DRCMSRedesign.Contracts.HeaderElement;
-using RedesignSlideshowElement = DRCMSRedesign.Contracts.SlideshowElement;
-using RedesignLinkElement = DRCMSRedesign.Contracts.LinkElement;
-using RedesignQuoteElement = DRCMSRedesign.Contracts.QuoteElement;
-using RedesignPictureElement = DRCMSRedesign.Contracts.PictureElement;
-using RedesignFactboxElement = DRCMSRedesign.Contracts.FactboxElement;
-using RedesignOrderedBulletPoints = DRCMSRedesign.Contracts.OrderedBulletPoints;
-using RedesignBulletPoints = DRCMSRedesign.Contracts.BulletPoints;
-using RedesignBodyPlayerContent = DRCMSRedesign.Contracts.BodyPlayerContent;
-using RedesignParagraphElement = DRCMSRedesign.Contracts.ParagraphElement;
-using RedesignMediaImage = DRCMSRedesign.Contracts.MediaImage;
-using RedesignReadMoreLink = DRCMSRedesign.Contracts.ReadMoreLink;
+using RedesignHeaderElement = EVVIVANRedesign.Contracts.HeaderElement;
+using RedesignSlideshowElement = EVVIVANRedesign.Contracts.SlideshowElement;
+using RedesignLinkElement = EVVIVANRedesign.Contracts.LinkElement;
+using RedesignQuoteElement = EVVIVANRedesign.Contracts.QuoteElement;
+using RedesignPictureElement = EVVIVANRedesign.Contracts.PictureElement;
+using RedesignFactboxElement = EVVIVANRedesign.Contracts.FactboxElement;
+using RedesignOrderedBulletPoints = EVVIVANRedesign.Contracts.OrderedBulletPoints;
+using RedesignBulletPoints = EVVIVANRedesign.Contracts.BulletPoints;
+using RedesignBodyPlayerContent = EVVIVANRedesign.Contracts.BodyPlayerContent;
+using RedesignParagraphElement = EVVIVANRedesign.Contracts.ParagraphElement;
+using RedesignMediaImage = EVVIVANRedesign.Contracts.MediaImage;
+using RedesignReadMoreLink = EVVIVANRedesign.Contracts.ReadMoreLink;
 
 namespace EVVEVAN.WCMS.Web.UIBindings.App_Start {
 	public static partial class AutoMapperInit {
@@ -152,7 +152,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start {
 			// A missing media image is replaced by a new empty RedesignMediaImage, so the
 			// destination always receives an object and the image-level maps (Mapper86, Mapper87)
 			// have a source to read from.
-			memberconfiguration.MapFrom<RedesignMediaImage>(c => c.MediaLinkImage ?? new RedesignMediaImage());
+			memberconfiguration.MapFrom<RedesignMediaImage>(c => c.ImageInformation ?? new RedesignMediaImage());
 		}
 
 		private static void Mapper72(IMemberConfigurationExpression<MediaLink> memberconfiguration) {
@@ -326,7 +326,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start {
 		}
 
 		private static void Mapper111(IMemberConfigurationExpression<RedesignHeaderElement> memberconfiguration) {
-			memberconfiguration.MapFrom<string>(c => c.Text);
+			memberconfiguration.MapFrom<string>(c => c.Headline);
 		}
 	}
 }

@@ -4,6 +4,7 @@ using System;
 using EVVEVAN.WCMS.Web.UIBindings.Util;
 using EVVEVAN.WCMS.Web.UIBindings.Extensions;
 using System.Text.RegularExpressions;
+using EVVEVAN.WCMS.Web.UIBindings.Model;
 
 // ReSharper disable once CheckNamespace
 namespace EVVEVAN.WCMS.Web.UIBindings.App_Start {
@@ -67,6 +68,12 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start {
                         b.State += +b.ThreadIdx == 1 ? "_plus" : string.Empty;
                     }
                 });
+
+            CreateArticleMaps();
+        }
+
+        private static bool ShouldShowCommentaryModule(EVVIVANRedesign.Contracts.CodeComponent codeComponent) {
+            return new Regex(CommentaryModuleRegex).IsMatch(codeComponent.CodeComponentContent);
         }
     }
 }

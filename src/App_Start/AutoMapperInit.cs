@@ -10,7 +10,8 @@ using EVVEVAN.Web.UI.Model.MediaLinks;
 using EVVEVAN.WCMS.Web.Mvc.Routing;
 using EVVEVAN.WCMS.Web.UIBindings.Extensions;
 using EVVEVAN.WCMS.Web.UIBindings.Model;
-using DRCMSRedesign.Contracts;
+using EVVIVANRedesign.Contracts;
+using CodeComponent = EVVIVANRedesign.Contracts.CodeComponent;
 using MediaType = EVVEVAN.Web.UI.Model.MediaLinks.MediaType;
 
 namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
@@ -22,7 +23,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
         /// once, before any Mapper.Map call that uses these types, because maps created later are
         /// not seen by earlier calls. A map left out here fails at mapping time, not at start-up.
         /// </summary>
-        public static void Start()
+        private static void CreateArticleMaps()
         {
             //Viewbase
 
@@ -132,7 +133,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
                 .ForMember(b => b.ImageUrl, b => b.MapFrom(c => c.ImageUrl));
 
             //MediaLink
-            Mapper.CreateMap<DRCMSRedesign.Contracts.MediaLink, EVVEVAN.Web.UI.Model.MediaLink>()
+            Mapper.CreateMap<EVVIVANRedesign.Contracts.MediaLink, EVVEVAN.Web.UI.Model.MediaLink>()
                 .ForMember(b => b.IsEmbedded, b => b.MapFrom(c => c.IsEmbedded))
                 .ForMember(b => b.MediaType, b => b.MapFrom(c => c.MediaType))
                 .ForMember(b => b.ProductionNumber, b => b.MapFrom(c => c.ProductionNumber))
@@ -167,7 +168,16 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
 
             //BodyElement
             Mapper.CreateMap<BodyElement, ArticleComponentBase>()
-                .Include<ParagraphElement, Paragraph>();
+                .Include<ParagraphElement, Paragraph>()
+                .Include<BodyPlayerContent, EmbeddedPlayer>()
+                .Include<BulletPoints, BulletPointList>()
+                .Include<OrderedBulletPoints, OrderedBulletPointList>()
+                .Include<FactboxElement, FactBox>()
+                .Include<PictureElement, ArticleImageInfo>()
+                .Include<QuoteElement, Quote>()
+                .Include<LinkElement, ArticleLinkInfo>()
+                .Include<SlideshowElement, SlideShow>()
+                .Include<HeaderElement, Header>();
 
             //ParagraphElement
             Mapper.CreateMap<ParagraphElement, Paragraph>()

@@ -75,5 +75,18 @@ namespace EVVEVAN.WCMS.Web.UIBindings.Extensions {
                 AutoMapperContext.HandleMappingException(e);
             }
         }
+
+        /// <summary>
+        /// Exceptions thrown while configuring the destination member are passed to the context
+        /// handler instead of propagating.
+        /// </summary>
+        public static IMappingExpression<TSource, TDestination> TryMap<TSource, TDestination>(this IMappingExpression<TSource, TDestination> mappingExpression, Expression<Func<TDestination, object>> destinationMember, Action<IMemberConfigurationExpression<TSource>> memberOptions) {
+            try {
+                mappingExpression.ForMember(destinationMember, memberOptions);
+            } catch(Exception e) {
+                AutoMapperContext.HandleMappingException(e);
+            }
+            return mappingExpression;
+        }
     }
 }

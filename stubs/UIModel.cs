@@ -87,7 +87,7 @@ namespace EVVEVAN.Web.UI.Model
         public List<MediaLink> MediaLinks { get; set; }
     }
 
-    public class ImageInfo
+    public class ImageInfo : ArticleComponentBase
     {
         public string AltText { get; set; }
         public int Height { get; set; }
@@ -174,15 +174,8 @@ namespace EVVEVAN.Web.UI.Model.ArticleComponents
         public List<ArticleComponentBase> ContentElements { get; set; }
     }
 
-    public class ArticleImageInfo : ArticleComponentBase
+    public class ArticleImageInfo : ImageInfo
     {
-        public string AltText { get; set; }
-        public int Height { get; set; }
-        public int Width { get; set; }
-        public string ImageText { get; set; }
-        public string CopyrightNotice { get; set; }
-        public string Photographer { get; set; }
-        public string ImageUrl { get; set; }
     }
 
     public class Quote : ArticleComponentBase

@@ -68,9 +68,11 @@ namespace EVVEVAN.WCMS.Web.UIBindings.Tests
         {
             var first = Mapper.Map<CodeComponent, CommentaryModuleViewModel>(new CodeComponent { CodeComponentContent = ArticleTests.Commentary, Position = 3 });
             var second = Mapper.Map<CodeComponent, CommentaryModuleViewModel>(new CodeComponent { CodeComponentContent = ArticleTests.Commentary.Replace("idx=1", "idx=2") });
+            var noIndex = Mapper.Map<CodeComponent, CommentaryModuleViewModel>(new CodeComponent { CodeComponentContent = ArticleTests.Commentary.Replace("?idx=1", string.Empty) });
 
             Assert.Equal(new object[] { 3, 1234, 1, ArticleTests.Commentary, "_plus" }, new object[] { first.Position, first.PostingId, first.ThreadIdx, first.CommentaryThreadHtml, first.State });
             Assert.Equal(new object[] { 2, string.Empty, string.Empty }, new object[] { second.ThreadIdx, second.CommentaryThreadHtml, second.State });
+            Assert.Equal(new object[] { 1234, 0, string.Empty }, new object[] { noIndex.PostingId, noIndex.ThreadIdx, noIndex.CommentaryThreadHtml });
         }
 
         [Fact]

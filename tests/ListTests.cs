@@ -40,7 +40,9 @@ namespace EVVEVAN.WCMS.Web.UIBindings.Tests
         {
             Mapper.CreateMap<ArticleWrapper, Lists>().AutoMapAgents();
 
-            var lists = Mapper.Map<ArticleWrapper, Lists>(new ArticleWrapper { Agents = new List<Agent> { News() } });
+            var wrapper = new ArticleWrapper { Agents = new List<Agent> { News() } };
+            Mapper.Map<ArticleWrapper, Lists>(wrapper);
+            var lists = Mapper.Map<ArticleWrapper, Lists>(wrapper);
 
             Assert.Equal(new[] { 95, 50, 85 }, lists.All.Items.Select(i => i.Priority));
             Assert.Equal(new[] { 85, 95 }, lists.Top.Items.Select(i => i.Priority));

@@ -54,11 +54,10 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start {
                     Regex regex = new Regex(CommentaryModuleRegex);
                     // Line breaks are stripped first because '.' does not match a newline, so
                     // markup split across lines would otherwise fail to match.
-                    Match m = regex.Match(c.CodeComponentContent.Replace("\r\n", string.Empty));
+                    Match m = regex.Match(c.CodeComponentContent.Replace("\r\n", string.Empty).Replace("\n", string.Empty));
                     if (m.Success) {
-                        // Convert.ToInt32 throws on an empty group 2, so content with no second
-                        // number fails the mapping.
-                        b.ThreadIdx = Convert.ToInt32(m.Groups[2].Value);
+                        // Content with no second number (an empty group 2) gets thread index 0.
+                        b.ThreadIdx = m.Groups[2].Value == string.Empty ? 0 : Convert.ToInt32(m.Groups[2].Value);
                         b.PostingId = Convert.ToInt32(m.Groups[1].Value);
                         // Only thread index 1 carries the raw content as thread HTML; every other
                         // index gets an empty string.

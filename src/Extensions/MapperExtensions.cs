@@ -41,11 +41,11 @@ namespace EVVEVAN.WCMS.Web.UIBindings.Extensions {
         }
 
         /// <summary>
-        /// Mutates and returns the same Agent, replacing its Postings list.
+        /// Returns a copy of the Agent holding only its top postings; the given Agent is left as it is.
         /// </summary>
         public static Agent Limit(this Agent agent, int limit) {
-            agent.Postings = agent.Postings.OrderBy(p => p, new PrioritizedPostingComparer()).Take(limit).ToList();
-            return agent;
+            return new Agent { Name = agent.Name, Headline = agent.Headline, PriorityListGuid = agent.PriorityListGuid,
+                Postings = agent.Postings.OrderBy(p => p, new PrioritizedPostingComparer()).Take(limit).ToList() };
         }
 
         public static Agent GetAgent(this IEnumerable<Agent> agents, string agentName) {

@@ -22,7 +22,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
         /// UseValue reads the setting once, when the map is configured, so changing it needs an
         /// application restart. A missing key maps as null.
         /// </summary>
-        private static Action<IMemberConfigurationExpression<ArticleWrapper>> _mapping = cfg =>
+        private static Action<IMemberConfigurationExpression<ArticleWrapper>> _enableWebStats = cfg =>
             cfg.UseValue(ConfigurationManager.AppSettings["enable-web-stats"]);
 
         private static Action<IMemberConfigurationExpression<ArticleWrapper>> _canonicalLink = cfg =>
@@ -31,7 +31,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
         private static Action<IMemberConfigurationExpression<ArticleWrapper>> _postingGuid = cfg =>
             cfg.MapFrom(c => c.PostingGuid);
 
-        private static Action<IMemberConfigurationExpression<ArticleWrapper>> _parentContent = cfg =>
+        private static Action<IMemberConfigurationExpression<ArticleWrapper>> _article = cfg =>
             cfg.MapFrom(c => c);
 
         private static Action<IMemberConfigurationExpression<ArticleWrapper>> _isEditMode = cfg =>
@@ -40,7 +40,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
         private static Action<IMemberConfigurationExpression<ArticleWrapper>> _newsroomStaff = cfg =>
             cfg.MapFrom(c => c.NewsroomOnDutyStaff);
 
-        private static Action<IMemberConfigurationExpression<ArticleWrapper>> _identifier = cfg =>
+        private static Action<IMemberConfigurationExpression<ArticleWrapper>> _pageTitle = cfg =>
             cfg.MapFrom(c => c.Title);
 
         /// <summary>

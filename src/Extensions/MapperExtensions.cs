@@ -11,11 +11,11 @@ using EVVIVANRedesign.Contracts;
 namespace EVVEVAN.WCMS.Web.UIBindings.Extensions {
     public static class MapperExtensions {
         public static IMappingExpression<TSource, TDestination> InheritMappingFromDestinationBaseType<TSource, TDestination>(this IMappingExpression<TSource, TDestination> mappingExpression) {
-            var sourceParentType = typeof(TSource);
-            var destinationParentType = typeof(TDestination);
+            var sourceType = typeof(TSource);
+            var destinationType = typeof(TDestination);
             // Runs before member mapping, so the base-type map fills inherited members and this
             // type's map can then override them.
-            return mappingExpression.BeforeMap((x, y) => Mapper.Map(x, y, sourceParentType, destinationParentType.BaseType));
+            return mappingExpression.BeforeMap((x, y) => Mapper.Map(x, y, sourceType, destinationType.BaseType));
         }
 
         /// <summary>

@@ -71,10 +71,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start
                     {
                         "content",
                         String.Concat("urn:dr:webcms:",
-                                      a.PostingGuid.Replace("{", String.Empty).Replace("}", String.Empty).Replace("-",
-                                                                                                                  String
-                                                                                                                      .
-                                                                                                                      Empty)
+                                      a.PostingGuid.Replace("{", String.Empty).Replace("}", String.Empty).Replace("-", String.Empty)
                                        .ToLower())
                         }
                 };

@@ -31,7 +31,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start {
 		/// </summary>
 		private static void MapPostingMediaLinks(IMemberConfigurationExpression<AgentPosting> memberconfiguration) {
 			//Media links can be null
-			memberconfiguration.MapFrom<IEnumerable<MediaLink>>(c => c.MediaLinks == null ? (IEnumerable<MediaLink>)new List<MediaLink>() : c.MediaLinks.Where(a => a != null));
+			memberconfiguration.MapFrom<IEnumerable<MediaLink>>(c => c.MediaLinks == null ? new List<MediaLink>() : c.MediaLinks.Where(a => a != null));
 		}
 
 		/// <summary>

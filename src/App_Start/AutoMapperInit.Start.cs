@@ -61,10 +61,10 @@ namespace EVVEVAN.WCMS.Web.UIBindings.App_Start {
                         b.PostingId = Convert.ToInt32(m.Groups[1].Value);
                         // Only thread index 1 carries the raw content as thread HTML; every other
                         // index gets an empty string.
-                        b.CommentaryThreadHtml = +b.ThreadIdx == 1 ? c.CodeComponentContent : string.Empty;
+                        b.CommentaryThreadHtml = b.ThreadIdx == 1 ? c.CodeComponentContent : string.Empty;
                         // State gains the "_plus" suffix only for thread index 1, appended to
                         // whatever the State condition left.
-                        b.State += +b.ThreadIdx == 1 ? "_plus" : string.Empty;
+                        b.State += b.ThreadIdx == 1 ? "_plus" : string.Empty;
                     }
                 });
 

@@ -26,8 +26,7 @@ namespace EVVEVAN.WCMS.Web.UIBindings.Extensions {
         public static MediaLink GetEmbeddedMediaLinkOrDefault(this IEnumerable<MediaLink> mediaLinkCollection) {
             if (mediaLinkCollection == null) return null;
 
-            var embeddedLink = mediaLinkCollection.FirstOrDefault(a => a.IsEmbedded);
-            return embeddedLink;
+            return mediaLinkCollection.FirstOrDefault(a => a.IsEmbedded);
         }
     }
 }

@@ -25,7 +25,6 @@ namespace EVVEVAN.WCMS.Web.UIBindings.Extensions {
         /// </summary>
         public static IMappingExpression<TSource, TDestination> AutoMapAgents<TSource, TDestination>(this IMappingExpression<TSource, TDestination> mappingExpression) where TSource : ArticleWrapper {
             // Only public fields are scanned; properties carrying the attribute are ignored.
-            var sourceType = typeof(TSource);
             var destinationType = typeof(TDestination);
             var destinationFields = destinationType.GetFields();
 
